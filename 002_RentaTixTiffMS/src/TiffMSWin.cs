@@ -38,6 +38,7 @@ namespace RentaTix.TiffMS
 		private ToolStripMenuItem MenuItem_Help;
 		private ToolStripMenuItem MenuItem_Help_About;
 		private ToolStripMenuItem Menu_Help_Help;
+		private int dragIndex = -1;
 
 		/// <summary>
 		/// Constructor.
@@ -48,6 +49,15 @@ namespace RentaTix.TiffMS
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+		}
+
+		/// <summary>
+		/// The main entry point for the application.
+		/// </summary>
+		[STAThread]
+		static void Main()
+		{
+			Application.Run(new TiffMSWin());
 		}
 
 		/// <summary>
@@ -453,13 +463,14 @@ namespace RentaTix.TiffMS
 				// Get the index that the file is being dropped into.
 				int newIndex = FileList.IndexFromPoint(FileList.PointToClient(new Point(e.X, e.Y)));
 
-				// Remove the item from its original position and insert it into the new position.
-				if ((newIndex >= 0) && (FileList.SelectedIndex >= 0))
+				// Insert the item into the new position and remove it from its original position,
+				// one further down when the insert came before it.
+				if ((newIndex >= 0) && (dragIndex >= 0))
 				{
 					// The inserted value is the string handed to DoDragDrop in FileList_MouseDown,
 					// i.e. the list's text when the drag began.
 					FileList.Items.Insert(newIndex, e.Data.GetData(DataFormats.Text));
-					FileList.Items.RemoveAt(FileList.SelectedIndex);
+					FileList.Items.RemoveAt(newIndex <= dragIndex ? dragIndex + 1 : dragIndex);
 				}
 			}
 		}
@@ -476,6 +487,7 @@ namespace RentaTix.TiffMS
 			if (MouseButtons.Left == e.Button)
 			{
 				// Simulate a drag/drop starting operation when left button is clicked.
+				dragIndex = FileList.SelectedIndex;
 				FileList.DoDragDrop(FileList.Text, DragDropEffects.All);
 			}
 			else if (MouseButtons.Right == e.Button)
@@ -631,9 +643,10 @@ namespace RentaTix.TiffMS
 		{
 			if (0 < FileList.SelectedIndices.Count)
 			{
-				foreach (int selectedIndex in FileList.SelectedIndices)
+				// From the last selected item back, so removals don't shift the indices still to come.
+				for (int i = FileList.SelectedIndices.Count - 1; i >= 0; i--)
 				{
-					FileList.Items.RemoveAt(selectedIndex);
+					FileList.Items.RemoveAt(FileList.SelectedIndices[i]);
 				}
 			}
 		}
@@ -656,8 +669,16 @@ namespace RentaTix.TiffMS
 		/// <param name="e">Event arguments, if any.</param>
 		private void Menu_Help_Help_Click(object sender, EventArgs e)
 		{
-			// Show the help file.
-			System.Diagnostics.Process.Start("Readme.rtf");
+			// Show the help file. Mono on Linux does not hand a document to its viewer, so
+			// xdg-open does it there.
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				System.Diagnostics.Process.Start("xdg-open", "Readme.rtf");
+			}
+			else
+			{
+				System.Diagnostics.Process.Start("Readme.rtf");
+			}
 		}
 	}
 }
