@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -37,9 +36,9 @@ namespace RentaTix.TiffMS.Tests
             File.WriteAllText(text, "not a tiff");
             TestTiff.Write(Path.Combine(dir, "a.tif"), 50);
             MSUtils utils = new MSUtils();
-            Assert.ThrowsAny<Exception>(() => utils.ConvertToSinglePageTiffs(Path.Combine(dir, "none.tif"), dir));
-            Assert.ThrowsAny<Exception>(() => utils.ConvertToMultiPageTiff(new List<string> { text }, Path.Combine(dir, "out.tif")));
-            Assert.ThrowsAny<Exception>(() => utils.ConvertToMultiPageTiff(new List<string> { Path.Combine(dir, "a.tif") }, ""));
+            Assert.Throws<IOException>(() => utils.ConvertToSinglePageTiffs(Path.Combine(dir, "none.tif"), dir));
+            Assert.Throws<IOException>(() => utils.ConvertToMultiPageTiff(new List<string> { text }, Path.Combine(dir, "out.tif")));
+            Assert.Throws<IOException>(() => utils.ConvertToMultiPageTiff(new List<string> { Path.Combine(dir, "a.tif") }, ""));
         }
     }
 }
