@@ -432,9 +432,8 @@ namespace RentaTix.TiffMS
 		/// <param name="e">Event arguments, if any.</param>
 		private void FileList_DragDrop(object sender, DragEventArgs e)
 		{
-			// Check for reordering within the FileList box, this data will only be 
-			// present if the FileList box is the originator, it will not exist if
-			// data is being dragged from an external window or application.
+			// Check for reordering within the FileList box. Another application may drop
+			// text as well, so only a drag begun in the FileList box (dragIndex set) moves an item.
 			string indexOrder = e.Data.GetData(DataFormats.StringFormat, false) as string;
 
 			// If there is no order data, it means this is an external file.
@@ -489,6 +488,7 @@ namespace RentaTix.TiffMS
 				// Simulate a drag/drop starting operation when left button is clicked.
 				dragIndex = FileList.SelectedIndex;
 				FileList.DoDragDrop(FileList.Text, DragDropEffects.All);
+				dragIndex = -1;
 			}
 			else if (MouseButtons.Right == e.Button)
 			{
@@ -658,8 +658,10 @@ namespace RentaTix.TiffMS
 		/// <param name="e">Event arguments, if any.</param>
 		private void MenuItem_Help_About_Click(object sender, EventArgs e)
 		{
-			FormAbout dlg = new FormAbout();
-			dlg.ShowDialog(this);
+			using (FormAbout dlg = new FormAbout())
+			{
+				dlg.ShowDialog(this);
+			}
 		}
 
 		/// <summary>
