@@ -47,7 +47,7 @@ namespace RentaTix.TiffMS
 
         private void ProcessCommandLine(string[] args)
         {
-            RentaTix.TiffMS.Utils.MSUtils msUtils = new RentaTix.TiffMS.Utils.MSUtils();
+            MSUtils msUtils = new MSUtils();
             string invalidOptions = "*** ERROR ***: Invalid switch {0}!" + Environment.NewLine;
             switch (args.Length)
             {
@@ -144,9 +144,6 @@ namespace RentaTix.TiffMS
                                     break;
 
                                 case "MERGE":
-                                    // Re-splits the same InputFiles string; the result equals the
-                                    // array already built above.
-                                    files = cfgValues.InputFiles.Split(';');
                                     List<string> inFiles = new List<string>();
                                     foreach (string file in files)
                                     {

@@ -493,7 +493,7 @@ namespace RentaTix.TiffMS
 			else if (MouseButtons.Right == e.Button)
 			{
 				// Show popup menu when right button is clicked.
-				PopupMenu.Show(FileList, new System.Drawing.Point(e.X, e.Y));
+				PopupMenu.Show(FileList, new Point(e.X, e.Y));
 			}
 		}
 
@@ -502,7 +502,7 @@ namespace RentaTix.TiffMS
 		/// </summary>
 		/// <param name="sender">Sender object.</param>
 		/// <param name="e">Event arguments, if any.</param>
-		private void FileList_DragOver(object sender, System.Windows.Forms.DragEventArgs e)
+		private void FileList_DragOver(object sender, DragEventArgs e)
 		{
 			// This runs for any data format and overrides the None set in DragEnter, so internal
 			// reorder drags carrying plain text can still reach DragDrop.
